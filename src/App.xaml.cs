@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace BrisaVio
+{
+    public partial class App : Application
+    {
+    }
+}

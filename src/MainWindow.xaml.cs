@@ -1,0 +1,13 @@
+using System.Windows;
+
+namespace BrisaVio
+{
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+            DataContext = new WindowViewModel();
+        }
+    }
+}
