@@ -71,9 +71,9 @@ namespace BrisaVio
             _cleaner.Setup();
             if (GlobalPath.FuckingFileList.Count == 0)
             {
-                // The dialog is not awaited, so the screen is restored while the warning is still
-                // open.
-                _dialog.ShowMessageAsync(this, "Warning", "All they are already up to date, there is nothing to clean!");
+                // The dialog is shown on the UI thread, which owns the window, and is not awaited,
+                // so the screen is restored while the warning is still open.
+                Application.Current.Dispatcher.Invoke(() => _dialog.ShowMessageAsync(this, "Warning", "All they are already up to date, there is nothing to clean!"));
                 Visible = false;
                 Opacity = 1;
             }

@@ -467,6 +467,7 @@ namespace BrisaVio
                          string.Format(" ( {0} files )", ListViewFuckingFile.Count);
 
                                 DelAllButtonEnable = MoveAllButtonEnable = MoveButtonEnable = true;
+                                ProgressValue = 0;
                             }
                         }
 
@@ -475,7 +476,7 @@ namespace BrisaVio
                         Files = null;
                     }
                 }
-            });
+            }).Unwrap();
         }
 
         /// <summary>
@@ -695,6 +696,7 @@ namespace BrisaVio
                          string.Format(" ( {0} files )", ListViewFuckingFile.Count);
 
                                 DelAllButtonEnable = DelButtonEnable = MoveAllButtonEnable = true;
+                                ProgressValue = 0;
                             }
                         }
 
@@ -703,7 +705,7 @@ namespace BrisaVio
                         folder = null;
                         Files = null;
                     }
-                });
+                }).Unwrap();
             }
 
 
@@ -814,7 +816,7 @@ namespace BrisaVio
                         folder = null;
                         Files = null;
                     }
-                });
+                }).Unwrap();
             }
 
         }
@@ -836,7 +838,7 @@ namespace BrisaVio
         {
             // DeleteAll starts on a pool thread, so the button handler returns while the file loop
             // is still running.
-            await System.Threading.Tasks.Task.Factory.StartNew(DeleteAll);
+            await System.Threading.Tasks.Task.Factory.StartNew(DeleteAll).Unwrap();
         }
 
         private async void DelCommand(object e)
