@@ -1,6 +1,5 @@
 using BrisaVio.Classes;
 using MahApps.Metro.Controls.Dialogs;
-using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
@@ -58,11 +57,11 @@ namespace BrisaVio
             {
                 // Task.Run keeps cleaner preparation off the UI thread, so the busy indicator
                 // stays live while Setup runs.
-                await Task.Run(new Action(InitElvifen));
+                await Task.Run(StartScan);
             });
         }
 
-        private void InitElvifen()
+        private void StartScan()
         {
             // Dim and show the busy indicator before the slow preparation starts.
             Opacity = 0.3;
@@ -83,9 +82,9 @@ namespace BrisaVio
                 // belong to the UI thread, so resize and page switch go through the Dispatcher.
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).WindowHeight = 440;
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).WindowWidth = 550;
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).CurrentPage = DataModel.ApplicationPage.MainPage;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).WindowHeight = 440;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).WindowWidth = 550;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).CurrentPage = DataModel.ApplicationPage.MainPage;
                 });
             }
         }

@@ -87,9 +87,9 @@ namespace BrisaVio
                 // the UI thread.
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).WindowHeight = 300;
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).WindowWidth = 450;
-                    ((WindowViewModel)((MainWindow)Application.Current.MainWindow).DataContext).CurrentPage = ApplicationPage.HomePage;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).WindowHeight = 300;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).WindowWidth = 450;
+                    ((WindowViewModel)Application.Current.MainWindow.DataContext).CurrentPage = ApplicationPage.HomePage;
                 });
             });
         }
