@@ -36,8 +36,8 @@ namespace BrisaVio
         private ObservableCollection<FuckingFileModel> _listViewFuckingFile;
         private string _TotalFileNotUse;
         private string _TotalFileSize;
-        private int Progressbar_Value = 0;
-        private int progressbar_Maximum = 10;
+        private int _ProgressValue = 0;
+        private int _ProgressBarMaximum = 10;
         private bool _DelAllButtonEnable = true;
         private bool _DelButtonEnable = true;
         private bool _MoveAllButtonEnable = true;
@@ -76,11 +76,11 @@ namespace BrisaVio
             TotalFileSize = FileUtil.GetFormattedFileSize(GlobalPath.TotalSize, 2) +
                 string.Format(" ( {0} files )", GlobalPath.TotalFile);
 
-            DeleteAllCommand = new RelayCommand(DelAllCommand);
-            DeleteCommand = new RelayParameterizedCommand(DelCommand);
-            MoveAllCommand = new RelayCommand(MoveAllCommand1);
-            MoveCommand = new RelayParameterizedCommand(MoveCommand1);
-            CancelCommand = new RelayCommand(CancelCommand1);
+            DeleteAllCommand = new RelayCommand(OnDeleteAll);
+            DeleteCommand = new RelayParameterizedCommand(OnDelete);
+            MoveAllCommand = new RelayCommand(OnMoveAll);
+            MoveCommand = new RelayParameterizedCommand(OnMove);
+            CancelCommand = new RelayCommand(OnCancel);
             RescanCommand = new RelayCommand(() =>
             {
                 // Switches the main window back to the home page and shrinks it to 450 by 300 on
@@ -144,13 +144,13 @@ namespace BrisaVio
         {
             get
             {
-                return Progressbar_Value;
+                return _ProgressValue;
             }
             set
             {
-                if (Progressbar_Value == value)
+                if (_ProgressValue == value)
                     return;
-                Progressbar_Value = value;
+                _ProgressValue = value;
                 OnPropertyChanged(nameof(ProgressValue));
             }
         }
@@ -163,13 +163,13 @@ namespace BrisaVio
         {
             get
             {
-                return progressbar_Maximum;
+                return _ProgressBarMaximum;
             }
             set
             {
-                if (progressbar_Maximum == value)
+                if (_ProgressBarMaximum == value)
                     return;
-                progressbar_Maximum = value;
+                _ProgressBarMaximum = value;
                 OnPropertyChanged(nameof(ProgressBarMaximum));
             }
         }
@@ -317,7 +317,7 @@ namespace BrisaVio
         #endregion
 
         #region Private Method
-        private void CancelCommand1()
+        private void OnCancel()
         {
             // A toggle rather than a plain set. Disabling the button right after stops a second
             // click in the same run from flipping the request back off.
@@ -329,7 +329,7 @@ namespace BrisaVio
         /// Clears the list and shows a size of 0 after an operation on every listed file succeeds.
         /// It changes the bound collection, so callers run it through the dispatcher.
         /// </summary>
-        private void Used()
+        private void ClearList()
         {
             ListViewFuckingFile.Clear();
             // The count is read after Clear, so the text always ends in " ( 0 files )".
@@ -480,7 +480,7 @@ namespace BrisaVio
         }
 
         /// <summary>
-        /// Deletes every listed file. It runs on a pool thread through DelAllCommand1.
+        /// Deletes every listed file. It runs on a pool thread through RunDeleteAll.
         /// </summary>
         private async Task DeleteAll()
         {
@@ -566,7 +566,7 @@ namespace BrisaVio
 
                             // Every listed file was deleted, so the list is cleared in one step
                             // instead of removing entries one by one.
-                            Application.Current.Dispatcher.Invoke(Used);
+                            Application.Current.Dispatcher.Invoke(ClearList);
 
                             DelButtonEnable = MoveAllButtonEnable = MoveButtonEnable = true;
                         }
@@ -805,7 +805,7 @@ namespace BrisaVio
 
                                 // Every listed file was moved, so the list is cleared and the size
                                 // shown drops to 0.
-                                Application.Current.Dispatcher.Invoke(Used);
+                                Application.Current.Dispatcher.Invoke(ClearList);
 
                                 DelAllButtonEnable = DelButtonEnable = MoveButtonEnable = true;
                             }
@@ -829,29 +829,29 @@ namespace BrisaVio
         /// async void because ICommand execution returns nothing. The awaited work runs on a pool
         /// thread.
         /// </summary>
-        private async void DelAllCommand()
+        private async void OnDeleteAll()
         {
-            await DelAllCommand1();
+            await RunDeleteAll();
         }
 
-        private async Task DelAllCommand1()
+        private async Task RunDeleteAll()
         {
             // DeleteAll starts on a pool thread, so the button handler returns while the file loop
             // is still running.
             await System.Threading.Tasks.Task.Factory.StartNew(DeleteAll).Unwrap();
         }
 
-        private async void DelCommand(object e)
+        private async void OnDelete(object e)
         {
             await DeleteUser(e);
         }
 
-        private async void MoveAllCommand1()
+        private async void OnMoveAll()
         {
             await MoveAllUser();
         }
 
-        private async void MoveCommand1(object e)
+        private async void OnMove(object e)
         {
             await MoveUser(e);
         }
