@@ -346,11 +346,11 @@ namespace BrisaVio
         /// </summary>
         private async Task DeleteUser(object para)
         {
-            await System.Threading.Tasks.Task.Factory.StartNew(async () =>
+            await Task.Factory.StartNew(async () =>
             {
                 // The parameter is expected to be the view's selected items as a list. An entry
-                // that is not a FuckingFileModel yields a null path, which lands in the catch and
-                // stops the loop.
+                // that is not a FuckingFileModel makes reading its path throw, which lands in the
+                // catch and stops the loop.
                 var items = (IList)para;
 
                 if (items.Count == 0)
@@ -388,8 +388,6 @@ namespace BrisaVio
                                 FileUtil.DeleteFile(path);
                                 ProgressValue++;
                                 Files.Add(item as FuckingFileModel);
-                                path = null;
-
                             }
                             catch (Exception ex)
                             {
@@ -450,10 +448,7 @@ namespace BrisaVio
 
                                 foreach (var f in Files)
                                 {
-                                    // Dispatcher.Invoke runs synchronously, so the lambda always
-                                    // sees this iteration's file.
-                                    var item = f;
-                                    Application.Current.Dispatcher.Invoke(() => { ListViewFuckingFile.Remove(item); });
+                                    Application.Current.Dispatcher.Invoke(() => { ListViewFuckingFile.Remove(f); });
                                 }
 
                                 double size = 0;
@@ -472,8 +467,6 @@ namespace BrisaVio
                         }
 
                         CancelButtonEnable = false;
-                        ExceptionError = null;
-                        Files = null;
                     }
                 }
             }).Unwrap();
@@ -573,8 +566,6 @@ namespace BrisaVio
                     }
 
                     CancelButtonEnable = false;
-                    ExceptionError = null;
-                    Files = null;
                 }
             }
         }
@@ -600,7 +591,7 @@ namespace BrisaVio
                 folderBrowserDialog.Title = "Select Folder Path";
                 var result = folderBrowserDialog.ShowDialog();
 
-                await System.Threading.Tasks.Task.Factory.StartNew(async () =>
+                await Task.Factory.StartNew(async () =>
                 {
                     // ShowDialog returns a nullable bool. Both false and null count as a dismissed
                     // dialog and do nothing.
@@ -629,7 +620,6 @@ namespace BrisaVio
                                 FileUtil.MoveFile(folder, path);
                                 ProgressValue++;
                                 Files.Add(item as FuckingFileModel);
-                                path = null;
                             }
                             catch (Exception ex)
                             {
@@ -681,8 +671,7 @@ namespace BrisaVio
 
                                 foreach (var f in Files)
                                 {
-                                    var item = f;
-                                    Application.Current.Dispatcher.Invoke(() => { ListViewFuckingFile.Remove(item); });
+                                    Application.Current.Dispatcher.Invoke(() => { ListViewFuckingFile.Remove(f); });
                                 }
 
                                 double size = 0;
@@ -701,9 +690,6 @@ namespace BrisaVio
                         }
 
                         CancelButtonEnable = false;
-                        ExceptionError = null;
-                        folder = null;
-                        Files = null;
                     }
                 }).Unwrap();
             }
@@ -729,7 +715,7 @@ namespace BrisaVio
                 folderBrowserDialog.Title = "Select Folder Path";
                 var result = folderBrowserDialog.ShowDialog();
 
-                await System.Threading.Tasks.Task.Factory.StartNew(async () =>
+                await Task.Factory.StartNew(async () =>
                 {
                     if (result == true)
                     {
@@ -812,9 +798,6 @@ namespace BrisaVio
                         }
 
                         CancelButtonEnable = false;
-                        ExceptionError = null;
-                        folder = null;
-                        Files = null;
                     }
                 }).Unwrap();
             }
@@ -838,7 +821,7 @@ namespace BrisaVio
         {
             // DeleteAll starts on a pool thread, so the button handler returns while the file loop
             // is still running.
-            await System.Threading.Tasks.Task.Factory.StartNew(DeleteAll).Unwrap();
+            await Task.Factory.StartNew(DeleteAll).Unwrap();
         }
 
         private async void OnDelete(object e)
